@@ -60,7 +60,7 @@ namespace CopyBom
 			NXOpen.Tag[] objs = null;
 			// Adding to the folder can leave it unchanged, so membership is checked by listing the
 			// parent. A missing container is deleted so no unattached folder is left behind.
-			theUFSession.Ugmgr.ListFolderContents((NXOpen.Tag)node.Tag, ref count, ref objs);
+			theUFSession.Ugmgr.ListFolderContents((NXOpen.Tag)node.Tag, out count, out objs);
 
 			if(!objs.Contains(tag))
 			{

@@ -10,7 +10,7 @@ namespace CopyBom
 		/// </summary>
 		/// <param name="str">要解析的字符串</param>
 		/// <returns>最后一个整数值</returns>
-		private int getLastInt(string str)
+		private static int getLastInt(string str)
 		{
 			int t = 0;
 			int r = 0;
@@ -123,13 +123,20 @@ namespace CopyBom
 
 		public PdiPart(NXOpen.Assemblies.Component comp) : this((NXOpen.Part)comp.Prototype)
 		{
-			// A positive Z_INDEX on the component replaces the index that loadAttrs derived. It
-			// runs after the part constructor.
-			if(!comp.HasUserAttribute("Z_INDEX", NXOpen.NXObject.AttributeType.Integer, -1)) return;
+			graphnoIndex = getGraphnoIndex(comp, graphnoIndex);
+		}
+
+		/// <summary>
+		/// A positive Z_INDEX on the component replaces the index that was derived from the part.
+		/// </summary>
+		internal static int getGraphnoIndex(NXOpen.Assemblies.Component comp, int index)
+		{
+			if(!comp.HasUserAttribute("Z_INDEX", NXOpen.NXObject.AttributeType.Integer, -1)) return index;
 			NXOpen.NXObject.AttributeInformation att = comp.GetUserAttribute("Z_INDEX", NXOpen.NXObject.AttributeType.Integer, -1);
 			if(att.Type == NXOpen.NXObject.AttributeType.Integer)
 				if(att.IntegerValue > 0)
-					graphnoIndex = att.IntegerValue;
+					return att.IntegerValue;
+			return index;
 		}
 
 		private NXOpen.Part thePart;
@@ -548,12 +555,17 @@ namespace CopyBom
 			}
 			catch { }
 
+			this.graphnoIndex = getGraphnoIndex(this.partNo, this.graphNo);
+		}
+
+		internal static int getGraphnoIndex(string partNo, string graphNo)
+		{
 			// For "JS" part numbers, the last number modulo 1000 is used. For example, "JS2024123"
 			// gives 123.
-			if(this.partNo.StartsWith("JS"))
-				this.graphnoIndex = this.getLastInt(this.partNo) % 1000;
+			if(partNo.StartsWith("JS"))
+				return getLastInt(partNo) % 1000;
 			else
-				this.graphnoIndex = this.getLastInt(this.graphNo);
+				return getLastInt(graphNo);
 		}
 
 		/// <summary>

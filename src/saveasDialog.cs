@@ -461,12 +461,12 @@ namespace CopyBom
             LogicalObject[] logObjs;
             builder.CreateLogicalObjects(out logObjs);
             NXObject[] logObj = logObjs[0].GetUserAttributeSourceObjects();
-            logObj[0].SetUserAttribute("DB_PART_NO", -1, partNo, Update.Option.Now);
-            logObj[0].SetUserAttribute("DB_PART_REV", -1, "A", Update.Option.Now);
-            logObj[0].SetUserAttribute("DB_PART_NAME", -1, partName, Update.Option.Now);
+            logObj[0].SetUserAttribute("DB_PART_NO", -1, partNo, NXOpen.Update.Option.Now);
+            logObj[0].SetUserAttribute("DB_PART_REV", -1, "A", NXOpen.Update.Option.Now);
+            logObj[0].SetUserAttribute("DB_PART_NAME", -1, partName, NXOpen.Update.Option.Now);
             // A blank description is never written, so no empty attribute is created.
             if (!string.IsNullOrWhiteSpace(partDesc))
-                logObj[0].SetUserAttribute("DB_PART_DESC", -1, partDesc, Update.Option.Now);
+                logObj[0].SetUserAttribute("DB_PART_DESC", -1, partDesc, NXOpen.Update.Option.Now);
             // Validation runs before Commit, so attribute problems are reported without anything
             // being written.
             builder.ValidateLogicalObjectsToCommit();

@@ -1,0 +1,27 @@
+// Stand-in for NX as the host program: not NX. Does NX's part in starting the plug-in: loads the
+// session file, calls Program.Startup(), Program.Main(COMMAND) and Program.GetUnloadOption(""),
+// then prints the clipboard text and writes the session, with all changes, back out.
+using System;
+using System.Windows.Forms;
+
+static class NXHost
+{
+    [STAThread]
+    static int Main(string[] args)
+    {
+        if (args.Length != 2 && !(args.Length == 4 && args[2] == "--out"))
+        {
+            Console.Error.WriteLine("usage: NXHost <session file> <COMMAND> [--out <file>]");
+            return 2;
+        }
+        NXOpen.Session.Load(args[0]);
+        Program.Startup();
+        Program.Main(new[] { args[1] });
+        Console.WriteLine("[unload] " + (NXOpen.Session.LibraryUnloadOption)Program.GetUnloadOption(""));
+        string clip = Clipboard.GetText();
+        if (clip != "")
+            Console.WriteLine("[clipboard]\n" + clip);
+        NXOpen.Session.Save(args.Length == 4 ? args[3] : args[0]);
+        return 0;
+    }
+}
