@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -15,14 +17,39 @@ public static class Nx
         public string Output;
         public string Clipboard;
         public XDocument Session;
+        /// <summary>The Windows Forms message boxes shown, their texts.</summary>
+        public List<string> Messages = new List<string>();
         public XElement Part(string name) => Session.Root.Elements("part").Single(p => (string)p.Attribute("name") == name);
         public string Attr(string part, string title) => (string)Part(part).Elements("attr").SingleOrDefault(a => (string)a.Attribute("title") == title)?.Attribute("value");
     }
 
+    public static Action<Form> Answer(DialogResult answer) => f => { f.DialogResult = answer; f.Close(); };
+
     public static string Version => typeof(Program).Assembly.GetName().Version.ToString();
 
-    public static Result Run(string sessionXml, string command)
+    /// <summary>
+    /// Runs the command; each form that opens (message boxes included) goes to the next of the
+    /// dialog handlers, and once they run out message boxes are answered OK and other forms closed.
+    /// </summary>
+    public static Result Run(string sessionXml, string command, params Action<Form>[] dialogs)
     {
+        var r = new Result();
+        var handled = new HashSet<Form>();
+        var pending = new Queue<Action<Form>>(dialogs);
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!f.Visible || !handled.Add(f)) continue;
+                var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
+                if (text != null) r.Messages.Add((string)text);
+                if (pending.Count > 0) pending.Dequeue()(f);
+                else if (text != null) Answer(DialogResult.OK)(f);
+                else f.Close();
+            }
+        };
+        timer.Start();
         string path = Path.GetTempFileName();
         File.WriteAllText(path, sessionXml);
         NXOpen.Session.Load(path);
@@ -39,9 +66,12 @@ public static class Nx
         finally
         {
             Console.SetOut(old);
+            timer.Dispose();
         }
         NXOpen.Session.Save(path);
-        var r = new Result { Output = output.ToString(), Clipboard = Clipboard.GetText(), Session = XDocument.Load(path) };
+        r.Output = output.ToString();
+        r.Clipboard = Clipboard.GetText();
+        r.Session = XDocument.Load(path);
         File.Delete(path);
         return r;
     }
