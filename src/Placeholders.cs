@@ -6,7 +6,4 @@ namespace CopyBom
     public class YsReplace { public int selectReplaceType(string a, string b) { return 0; } }
     public class ReplaceDialog { public delegate void replaceProc(string o, string n, string p, string s); public static void showReplace(replaceProc p) { } }
     public class JsPartNoDialog { public static void getPartNoProps(string t, string l1, ref string v1, string l2, ref string v2, string l3, ref string v3) { } }
-    public class CopyDetals { public void startCopy() { } }
-    public class translator { public static void getAllLabels() { } }
 }
-public partial class Program { public void delHistory() { } }

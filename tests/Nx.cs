@@ -76,9 +76,9 @@ public static class Nx
         return r;
     }
 
-    /// <summary>A part element: name "@DB/no/A", DB_PART_NO and DB_PART_NAME, then the given content.</summary>
+    /// <summary>A part element: name "@DB/no/A", DB_PART_NO, DB_PART_NAME and an empty DB_PART_DESC, then the given content.</summary>
     public static string Part(string no, string name, string content = "", string extraAttrs = "") =>
-        $"<part name='@DB/{no}/A'><attr title='DB_PART_NO' value='{no}'/><attr title='DB_PART_NAME' value='{name}'/>{extraAttrs}{content}</part>";
+        $"<part name='@DB/{no}/A'><attr title='DB_PART_NO' value='{no}'/><attr title='DB_PART_NAME' value='{name}'/><attr title='DB_PART_DESC' value=''/>{extraAttrs}{content}</part>";
 
     public static string Comp(string name, string no, string extra = "") => $"<component name='{name}' part='@DB/{no}/A' {extra}/>";
 

@@ -95,7 +95,7 @@ namespace NXOpen
         {
             item = rev = Tag.Null;
             var r = Tc.RevOfPart(UF.UFSession.Get<Part>(part));
-            if (r == null) return 1;
+            if (r == null) return 0;
             item = TcObject.Of(r.Parent).Tag;
             rev = TcObject.Of(r).Tag;
             return 0;
@@ -126,10 +126,84 @@ namespace NXOpen
         }
     }
 
-    /// <summary>Part history in native memory, in the layouts NX keeps it (filled in with HIST).</summary>
+    /// <summary>
+    /// Part history in native memory, in the layouts NX keeps it: the part's pointer leads to its
+    /// root object, whose first field heads a list of program nodes (Anode), each with a list of
+    /// records (Bnode); names are Nxstrings with their characters inline. Save writes back what is left.
+    /// </summary>
     internal static class History
     {
-        public static IntPtr PointerOf(Part part) => IntPtr.Zero;
-        public static IntPtr RootOf(IntPtr pointer) => IntPtr.Zero;
+        const int Ptrs = 24; // U1, U2, U3
+        static readonly Dictionary<IntPtr, IntPtr> rootOf = new Dictionary<IntPtr, IntPtr>();
+        static readonly Dictionary<Part, IntPtr> pointerOf = new Dictionary<Part, IntPtr>();
+
+        static IntPtr Alloc(int size)
+        {
+            var p = Marshal.AllocHGlobal(size);
+            for (int i = 0; i < size; i++) Marshal.WriteByte(p, i, 0);
+            return p;
+        }
+
+        static IntPtr NxString(string s)
+        {
+            var bytes = System.Text.Encoding.UTF8.GetBytes(s ?? "");
+            var p = Alloc(Ptrs + 4 + bytes.Length + 1);
+            Marshal.Copy(bytes, 0, p + Ptrs + 4, bytes.Length);
+            return p;
+        }
+
+        public static IntPtr PointerOf(Part part)
+        {
+            if (pointerOf.TryGetValue(part, out var obj)) return obj;
+            IntPtr root = Alloc(IntPtr.Size), last = IntPtr.Zero;
+            foreach (var h in part.El.Elements("history"))
+            {
+                var a = Alloc(Ptrs + 24);
+                Marshal.WriteIntPtr(a, Ptrs, NxString(Model.Str(h, "program")));
+                IntPtr lastB = IntPtr.Zero;
+                foreach (var r in h.Elements("record"))
+                {
+                    var b = Alloc(Ptrs + 32);
+                    Marshal.WriteIntPtr(b, Ptrs, NxString(Model.Str(r, "user")));
+                    Marshal.WriteInt32(b, Ptrs + 16, (int)Model.Num(r, "time"));
+                    Marshal.WriteInt16(b, Ptrs + 28, (short)Model.Num(r, "version"));
+                    Marshal.WriteInt16(b, Ptrs + 30, (short)Model.Num(r, "machine"));
+                    Marshal.WriteIntPtr(lastB == IntPtr.Zero ? a + Ptrs + 16 : lastB + Ptrs + 8, b);
+                    lastB = b;
+                }
+                Marshal.WriteIntPtr(last == IntPtr.Zero ? root : last + Ptrs + 8, a);
+                last = a;
+            }
+            obj = Alloc(IntPtr.Size);
+            rootOf[obj] = root;
+            return pointerOf[part] = obj;
+        }
+
+        public static IntPtr RootOf(IntPtr pointer) => rootOf[pointer];
+
+        static string Read(IntPtr nxString) => Marshal.PtrToStringAnsi(nxString + Ptrs + 4);
+
+        public static void WriteBack()
+        {
+            foreach (var kv in pointerOf)
+            {
+                if (kv.Key.El.Parent == null) continue;
+                kv.Key.El.Elements("history").Remove();
+                for (var a = Marshal.ReadIntPtr(rootOf[kv.Value]); a != IntPtr.Zero; a = Marshal.ReadIntPtr(a + Ptrs + 8))
+                {
+                    var h = new XElement("history", new XAttribute("program", Read(Marshal.ReadIntPtr(a + Ptrs))));
+                    for (var b = Marshal.ReadIntPtr(a + Ptrs + 16); b != IntPtr.Zero; b = Marshal.ReadIntPtr(b + Ptrs + 8))
+                        h.Add(new XElement("record", new XAttribute("user", Read(Marshal.ReadIntPtr(b + Ptrs))), new XAttribute("time", Marshal.ReadInt32(b + Ptrs + 16)),
+                            new XAttribute("version", Marshal.ReadInt16(b + Ptrs + 28)), new XAttribute("machine", Marshal.ReadInt16(b + Ptrs + 30))));
+                    kv.Key.El.Add(h);
+                }
+            }
+        }
+
+        public static void Clear()
+        {
+            pointerOf.Clear();
+            rootOf.Clear();
+        }
     }
 }

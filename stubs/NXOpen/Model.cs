@@ -29,6 +29,7 @@ namespace NXOpen
             Doc = XDocument.Load(path);
             byTag.Clear();
             byKey.Clear();
+            History.Clear();
             Session.theSession = null;
             Bridge.Register();
             UI.theUI = null;

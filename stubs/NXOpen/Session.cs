@@ -24,7 +24,11 @@ namespace NXOpen
         /// <summary>Host side: loads a session file.</summary>
         public static void Load(string path) => Model.Load(path);
         /// <summary>Host side: writes the session with all changes.</summary>
-        public static void Save(string path) => Model.Doc.Save(path);
+        public static void Save(string path)
+        {
+            History.WriteBack();
+            Model.Doc.Save(path);
+        }
 
         public PartCollection Parts { get; } = new PartCollection();
         public Update UpdateManager { get; } = new Update();
