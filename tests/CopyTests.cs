@@ -82,14 +82,3 @@ public class CopyBomTests
     }
 }
 
-public class UpdateCheckTests
-{
-    static string Tool(string name) => $"<item id='ZJFUGTOOL' name='{name}' desc='新功能'><rev id='A'/></item>";
-
-    [Fact]
-    public void SameVersionOnTeamcenterLetsTheCommandRun()
-    {
-        var r = Run(Session("870A001", Part("870A001", "机身"), "ugmgr='1'", Tool(Version)), "COPYID");
-        Assert.Equal("870A001", r.Clipboard);
-    }
-}

@@ -23,9 +23,14 @@ public static class Nx
         public string Attr(string part, string title) => (string)Part(part).Elements("attr").SingleOrDefault(a => (string)a.Attribute("title") == title)?.Attribute("value");
     }
 
+    public static T Find<T>(Control parent, Func<T, bool> which = null) where T : Control =>
+        parent.Controls.Cast<Control>().SelectMany(c => new[] { c as T }.Concat(new[] { Find(c, which) })).FirstOrDefault(c => c != null && (which == null || which(c)));
+
+    public static void Click(Control parent, string text) => Find<Button>(parent, b => b.Text == text).PerformClick();
+
     public static Action<Form> Answer(DialogResult answer) => f => { f.DialogResult = answer; f.Close(); };
 
-    public static string Version => typeof(Program).Assembly.GetName().Version.ToString();
+    public static string PluginVersion => typeof(Program).Assembly.GetName().Version.ToString();
 
     /// <summary>
     /// Runs the command; each form that opens (message boxes included) goes to the next of the
@@ -44,7 +49,8 @@ public static class Nx
                 if (!f.Visible || !handled.Add(f)) continue;
                 var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
                 if (text != null) r.Messages.Add((string)text);
-                if (pending.Count > 0) pending.Dequeue()(f);
+                // Handlers run from the message loop, so a dialog they open is answered in turn.
+                if (pending.Count > 0) { var handle = pending.Dequeue(); f.BeginInvoke((Action)(() => handle(f))); }
                 else if (text != null) Answer(DialogResult.OK)(f);
                 else f.Close();
             }
@@ -53,6 +59,9 @@ public static class Nx
         string path = Path.GetTempFileName();
         File.WriteAllText(path, sessionXml);
         NXOpen.Session.Load(path);
+        // A new NX session loads the plug-in anew.
+        foreach (var f in typeof(Program).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+            f.SetValue(null, null);
         Clipboard.Clear();
         var output = new StringWriter();
         var old = Console.Out;

@@ -14,6 +14,9 @@ static class NXHost
             Console.Error.WriteLine("usage: NXHost <session file> <COMMAND> [--out <file>]");
             return 2;
         }
+        // Windows, where NX runs, always names the machine.
+        if (Environment.GetEnvironmentVariable("COMPUTERNAME") == null)
+            Environment.SetEnvironmentVariable("COMPUTERNAME", Environment.MachineName);
         NXOpen.Session.Load(args[0]);
         Program.Startup();
         Program.Main(new[] { args[1] });
