@@ -874,7 +874,11 @@ public partial class Program
     public void prop()
     {
         PropsDialog dlg = new PropsDialog();
-        dlg.Show(new WindowWrapper(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle));
+        IntPtr nxWindow = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
+        if (nxWindow == IntPtr.Zero)
+            dlg.Show();
+        else
+            dlg.Show(new WindowWrapper(nxWindow));
         try
         {
             HashSet<Tag> tags = new HashSet<Tag>();

@@ -70,6 +70,8 @@ public static class Nx
         {
             Program.Startup();
             Program.Main(new[] { command });
+            while (Application.OpenForms.Count > 0)
+                Application.DoEvents();
             Program.GetUnloadOption("");
         }
         finally

@@ -20,6 +20,12 @@ static class NXHost
         NXOpen.Session.Load(args[0]);
         Program.Startup();
         Program.Main(new[] { args[1] });
+        // NX keeps its message loop running, so modeless dialogs stay usable until they close.
+        while (Application.OpenForms.Count > 0)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
         Console.WriteLine("[unload] " + (NXOpen.Session.LibraryUnloadOption)Program.GetUnloadOption(""));
         string clip = Clipboard.GetText();
         if (clip != "")
