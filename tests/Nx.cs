@@ -28,6 +28,18 @@ public static class Nx
 
     public static void Click(Control parent, string text) => Find<Button>(parent, b => b.Text == text).PerformClick();
 
+    public static object Call(object obj, string method, params object[] args) =>
+        obj.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(obj, args);
+
+    public static T Field<T>(object obj, string name) => (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+
+    /// <summary>Lets the dialogs' timers and painting run for a while.</summary>
+    public static void Pump(int ms = 400)
+    {
+        var end = DateTime.Now.AddMilliseconds(ms);
+        while (DateTime.Now < end) Application.DoEvents();
+    }
+
     public static Action<Form> Answer(DialogResult answer) => f => { f.DialogResult = answer; f.Close(); };
 
     public static string PluginVersion => typeof(Program).Assembly.GetName().Version.ToString();
@@ -41,6 +53,7 @@ public static class Nx
         var r = new Result();
         var handled = new HashSet<Form>();
         var pending = new Queue<Action<Form>>(dialogs);
+        Exception error = null;
         var timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
@@ -50,7 +63,7 @@ public static class Nx
                 var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
                 if (text != null) r.Messages.Add((string)text);
                 // Handlers run from the message loop, so a dialog they open is answered in turn.
-                if (pending.Count > 0) { var handle = pending.Dequeue(); f.BeginInvoke((Action)(() => handle(f))); }
+                if (pending.Count > 0) { var handle = pending.Dequeue(); f.BeginInvoke((Action)(() => { try { handle(f); } catch (Exception ex) { error = error ?? ex; f.Close(); } })); }
                 else if (text != null) Answer(DialogResult.OK)(f);
                 else f.Close();
             }
@@ -69,6 +82,8 @@ public static class Nx
         try
         {
             Program.Startup();
+            foreach (var t in typeof(Program).Assembly.GetTypes().Where(t => t != typeof(Program) && t.TypeInitializer != null))
+                t.TypeInitializer.Invoke(null, null);
             Program.Main(new[] { command });
             while (Application.OpenForms.Count > 0)
                 Application.DoEvents();
@@ -84,6 +99,7 @@ public static class Nx
         r.Clipboard = Clipboard.GetText();
         r.Session = XDocument.Load(path);
         File.Delete(path);
+        if (error != null) throw new Exception("dialog handler failed", error);
         return r;
     }
 
@@ -94,5 +110,5 @@ public static class Nx
     public static string Comp(string name, string no, string extra = "") => $"<component name='{name}' part='@DB/{no}/A' {extra}/>";
 
     public static string Session(string work, string parts, string sessionAttrs = "", string tc = "") =>
-        $"<session work='@DB/{work}/A' {sessionAttrs}>{parts}<tc>{tc}</tc></session>";
+        $"<session work='@DB/{work}/A' {sessionAttrs}>{parts}{(tc.StartsWith("<tc") ? tc : "<tc>" + tc + "</tc>")}</session>";
 }

@@ -52,7 +52,7 @@ namespace NXOpen
             return (T)o;
         }
 
-        public static string Str(XElement e, string name, string def = null) => (string)e.Attribute(name) ?? def;
+        public static string Str(XElement e, string name, string def = null) => (string)e?.Attribute(name) ?? def;
         public static bool Bool(XElement e, string name) { var s = Str(e, name, "0"); return s == "1" || s == "true"; }
         public static double Num(XElement e, string name, double def = 0) { var s = Str(e, name); return s == null ? def : double.Parse(s, CultureInfo.InvariantCulture); }
         public static double[] Nums(XElement e, string name, params double[] def)

@@ -20,7 +20,16 @@ namespace NXOpen.PDM
 
     internal static class Tc
     {
-        public static XElement Home => Model.Tc.Elements("folder").FirstOrDefault();
+        /// <summary>The user's home folder; every user has one.</summary>
+        public static XElement Home
+        {
+            get
+            {
+                var home = Model.Tc.Element("folder");
+                if (home == null) Model.Tc.Add(home = new XElement("folder", new XAttribute("name", "home")));
+                return home;
+            }
+        }
 
         public static XElement Rev(string id, string rev) => Model.Item(id)?.Elements("rev").FirstOrDefault(r => Model.Str(r, "id") == rev);
 
