@@ -69,6 +69,7 @@ namespace NXOpen
                 Attr("DB_PART_NO", id), Attr("DB_PART_REV", rev), Attr("DB_PART_NAME", Model.Str(item, "name", "")),
                 Attr("DB_PART_DESC", Model.Str(item, "desc", "")), Attr("DB_PART_TYPE", Model.Str(item, "type", "Item")));
             Model.Root.Add(pe);
+            PDM.Tc.Refresh(Part.Of(pe));
             return Part.Of(pe);
         }
         static XElement Attr(string t, string v) => new XElement("attr", new XAttribute("title", t), new XAttribute("value", v));
