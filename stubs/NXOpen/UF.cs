@@ -49,8 +49,9 @@ namespace NXOpen.UF
         internal static Tag Next(IEnumerable<TaggedObject> objs, Tag prev)
         {
             var tags = objs.Select(o => o.Tag).ToList();
+            if (prev != Tag.Null && !tags.Contains(prev)) return Tag.Null;
             int i = prev == Tag.Null ? 0 : tags.IndexOf(prev) + 1;
-            return i > 0 || prev == Tag.Null ? (i < tags.Count ? tags[i] : Tag.Null) : Tag.Null;
+            return i < tags.Count ? tags[i] : Tag.Null;
         }
     }
 
