@@ -26,7 +26,7 @@ namespace CopyBom
 				translate(label, dict);
 		}
 
-		private static void translate(NXOpen.Annotations.Annotation a, Dictionary<string, string> dict)
+		private static void translate(NXOpen.Annotations.SimpleDraftingAid a, Dictionary<string, string> dict)
 		{
 			string[] lines = a.GetText();
 			bool changed = false;

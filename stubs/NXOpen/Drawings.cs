@@ -57,6 +57,11 @@ namespace NXOpen.Annotations
             get { var o = Model.Nums(El, "origin", 0, 0, 0); return new Point3d(o[0], o[1], o.Length > 2 ? o[2] : 0); }
             set { El.SetAttributeValue("origin", Model.Fmt(value.X, value.Y, value.Z)); }
         }
+    }
+
+    public class SimpleDraftingAid : Annotation
+    {
+        internal SimpleDraftingAid(XElement el) : base(el) { }
         public string[] GetText() => El.Elements("line").Select(l => l.Value).ToArray();
         public void SetText(string[] lines)
         {
@@ -65,8 +70,8 @@ namespace NXOpen.Annotations
         }
     }
 
-    public class Note : Annotation { internal Note(XElement el) : base(el) { } }
-    public class Label : Annotation { internal Label(XElement el) : base(el) { } }
+    public class Note : SimpleDraftingAid { internal Note(XElement el) : base(el) { } }
+    public class Label : SimpleDraftingAid { internal Label(XElement el) : base(el) { } }
     public class IdSymbol : Annotation { internal IdSymbol(XElement el) : base(el) { } }
 
     public class NoteCollection : IEnumerable<Note>
