@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace CopyBom
 {
 	/// <summary>
-	/// 输入编码参数：每个非空标签一行，确定后只写回显示的行
+	/// 输入编码参数：每个非空标签一行，关闭后只写回显示的行
 	/// </summary>
 	public class JsPartNoDialog : Form
 	{
@@ -39,8 +39,8 @@ namespace CopyBom
 		public static void getPartNoProps(string title, string label1, ref string v1, string label2, ref string v2, string label3, ref string v3)
 		{
 			JsPartNoDialog dlg = new JsPartNoDialog(title, new string[] { label1, label2, label3 }, new string[] { v1, v2, v3 });
-			if (dlg.ShowDialog() != DialogResult.OK)
-				return;
+			// 调用者直接Trim返回值，所以无论如何关闭都写回文本框内容
+			dlg.ShowDialog();
 			if (label1 != null)
 				v1 = dlg.boxes[0].Text;
 			if (label2 != null)

@@ -56,6 +56,8 @@ namespace CopyBom
                 else
                     editSubItem.Text = editTextBox.Text;
             }
+            // Cleared as in hideEditBoxWithoutSave, so a Leave that comes after the hide saves nothing.
+            this.editSubItem = null;
             this.editTextBox.Visible = false;
             this.editTextBox.Text = "";
         }

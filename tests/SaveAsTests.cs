@@ -104,6 +104,47 @@ public class SaveAsTests
         Assert.Equal(new[] { "@DB/720A100/A", "@DB/720A002/A" }, r.Part("@DB/870A001/A").Elements("component").Select(c => (string)c.Attribute("part")));
     }
 
+    /// <summary>Double-clicks a cell and types into its edit box; Enter, then (as on Mono) the box's Leave once focus moves.</summary>
+    static void Type(Form f, ListViewItem row, int column, string text)
+    {
+        var cell = row.SubItems[column].Bounds;
+        Call(f, "partList_MouseDown", f, new MouseEventArgs(MouseButtons.Left, 2, cell.X + 10, cell.Y + cell.Height / 2, 0));
+        Call(f, "partList_DoubleClick", f, System.EventArgs.Empty);
+        Find<TextBox>(f, t => t.Name == "editTextBox").Text = text;
+        Call(f, "editTextBox_KeyPress", f, new KeyPressEventArgs((char)Keys.Enter));
+        Call(f, "editTextBox_Leave", f, System.EventArgs.Empty);
+    }
+
+    [Fact]
+    public void TypedNumberAndNameStayAndAreSaved()
+    {
+        var r = Run(Assembly(), "SAVEAS", f =>
+        {
+            var rows = List(f).Items;
+            Type(f, rows[0], 3, "720A100");
+            Type(f, rows[0], 4, "新垫板");
+            rows[1].SubItems[3].Text = "720A101";
+            Click(f, "另存");
+            if (f.Visible) f.Close();
+        });
+        Assert.Empty(r.Messages);
+        Assert.Equal("新垫板", (string)Item(r, "720A100").Attribute("name"));
+    }
+
+    [Fact]
+    public void PrefixDialogClosedFromItsFrameLeavesSaveAsWorking()
+    {
+        string number = null;
+        Run(Assembly(), "SAVEAS", f =>
+        {
+            List(f).Items[1].Selected = true;
+            Click(f, "前/后缀");
+            number = List(f).Items[1].SubItems[3].Text;
+            f.Close();
+        }, f => f.Close());
+        Assert.Equal("720A002XA", number);
+    }
+
     [Fact]
     public void NumberHelpersFollowTheirRules()
     {
