@@ -31,8 +31,6 @@ public static class Nx
     public static object Call(object obj, string method, params object[] args) =>
         obj.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(obj, args);
 
-    public static T Field<T>(object obj, string name) => (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-
     /// <summary>Lets the dialogs' timers and painting run for a while.</summary>
     public static void Pump(int ms = 400)
     {

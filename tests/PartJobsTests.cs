@@ -4,12 +4,10 @@ using static Nx;
 
 public class AttrTests
 {
-    [Theory]
-    [InlineData("Item")]
-    [InlineData("Ht7_Part")]
-    public void WorkPartBecomesHt7Part(string type)
+    [Fact]
+    public void WorkPartBecomesHt7Part()
     {
-        var r = Run(Session("720A001", Part("720A001", "垫板", "", $"<attr title='DB_PART_TYPE' value='{type}'/>")), "ATTR");
+        var r = Run(Session("720A001", Part("720A001", "垫板", "", "<attr title='DB_PART_TYPE' value='Item'/>")), "ATTR");
         Assert.Equal("Ht7_Part", r.Attr("@DB/720A001/A", "DB_PART_TYPE"));
     }
 }

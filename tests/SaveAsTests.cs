@@ -11,12 +11,12 @@ public class NewIdTests
     [Theory]
     [InlineData("720", "720B047")]
     [InlineData("721", "721A000")]
-    [InlineData("", null)]
+    [InlineData("", "")]
     public void PrintsTheFirstFreeNumber(string answer, string expected)
     {
         string tc = Items("720A999", "720B009", "720B019", "720B029", "720B039") + Items(Enumerable.Range(40, 7).Select(n => "720B0" + n).ToArray());
         var r = Run(Session("720A001", Part("720A001", "垫板"), $"input='{answer}'", tc), "NEWID");
-        Assert.Equal(expected, r.Output.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("72")));
+        Assert.Equal(expected, r.Output.Trim());
     }
 }
 

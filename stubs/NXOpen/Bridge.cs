@@ -15,12 +15,11 @@ namespace NXOpen
         static extern void nxbridge_register(int index, IntPtr fn);
 
         delegate void SetAttr(Tag part, string name, string value);
-        delegate int PartFlag(Tag part, string flag, int value);
+        delegate void SetModified(Tag part);
         delegate IntPtr PointerOfTag(Tag tag);
         delegate IntPtr RootObject(IntPtr pointer);
         delegate int CreateContainer(string name, string desc, out Tag tag);
         delegate int DeleteContainer(Tag tag);
-        delegate Tag DefaultContainer();
         delegate void DefaultDetails(out int count, out IntPtr tags, out IntPtr names);
         delegate int PdiTags(Tag part, out Tag item, out Tag rev);
         delegate int PropString(Tag obj, string name, out IntPtr value);
@@ -37,12 +36,11 @@ namespace NXOpen
             Delegate[] callbacks =
             {
                 new SetAttr((p, n, v) => UF.UFSession.Get<Part>(p).SetUserAttribute(n, -1, v, Update.Option.Now)),
-                new PartFlag((p, f, v) => { UF.UFSession.Get<Part>(p).El.SetAttributeValue(f, v == 1 ? "1" : null); return 1; }),
+                new SetModified(p => UF.UFSession.Get<Part>(p).El.SetAttributeValue("modified", "1")),
                 new PointerOfTag(t => History.PointerOf(UF.UFSession.Get<Part>(t))),
                 new RootObject(History.RootOf),
                 new CreateContainer(NewFolder),
                 new DeleteContainer(t => { UF.UFSession.Get<TcObject>(t).El.Remove(); return 0; }),
-                new DefaultContainer(() => TcObject.Of(DefaultPath().Last()).Tag),
                 new DefaultDetails(Details),
                 new PdiTags(PdiTagsOf),
                 new PropString(PropStr),

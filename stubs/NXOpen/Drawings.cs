@@ -21,7 +21,6 @@ namespace NXOpen.Drawings
                 return s == null ? null : Model.Get(s, () => new DrawingSheet(s));
             }
         }
-        internal IEnumerable<XElement> Sheets => part.El.Elements("sheet");
     }
 
     public class DrawingSheet : NXObject
@@ -114,7 +113,7 @@ namespace NXOpen.Annotations
 
     public class IdSymbolBuilder : Builder
     {
-        public enum SymbolTypes { Circle, DividedCircle, Square, DividedSquare, Hexagon, DividedHexagon, Triangle, DividedTriangle }
+        public enum SymbolTypes { Circle, DividedSquare }
         readonly IdSymbol symbol;
         internal IdSymbolBuilder(IdSymbol s) { symbol = s; }
         public SymbolTypes Type => (SymbolTypes)Enum.Parse(typeof(SymbolTypes), Model.Str(symbol.El, "type", "Circle"), true);
@@ -124,7 +123,7 @@ namespace NXOpen.Annotations
 
     public class OriginBuilder
     {
-        public enum AlignmentPosition { TopLeft, TopCenter, TopRight, MidLeft, MidCenter, MidRight, BottomLeft, BottomCenter, BottomRight }
+        public enum AlignmentPosition { MidCenter }
         public AlignmentPosition Anchor { get; set; }
         public Point3d OriginPoint { get; internal set; }
         public SelectPoint Origin { get; } = new SelectPoint();

@@ -24,12 +24,11 @@ namespace NXOpen
 
     public class NXObject : TaggedObject
     {
-        public enum AttributeType { Invalid, Null, Boolean, Integer, Real, String, Time, Reference, Any }
+        public enum AttributeType { Integer, String }
 
         public struct AttributeInformation
         {
             public AttributeType Type;
-            public string Title;
             public bool Unset;
             public string StringValue;
             public int IntegerValue;
@@ -50,7 +49,7 @@ namespace NXOpen
         {
             var a = FindAttr(title);
             if (a == null) return AttributeFallback != null && AttributeFallback.HasUserAttribute(title, type, index);
-            return type == AttributeType.Any || TypeOf(a) == type;
+            return TypeOf(a) == type;
         }
 
         static AttributeType TypeOf(XElement a) => Model.Str(a, "type", "string") == "integer" ? AttributeType.Integer : AttributeType.String;
@@ -63,7 +62,7 @@ namespace NXOpen
                 if (AttributeFallback != null) return AttributeFallback.GetUserAttribute(title, type, index);
                 throw new NXException("Attribute not found: " + title);
             }
-            var info = new AttributeInformation { Title = title, Type = TypeOf(a), StringValue = Model.Str(a, "value") };
+            var info = new AttributeInformation { Type = TypeOf(a), StringValue = Model.Str(a, "value") };
             info.Unset = info.StringValue == null;
             if (info.Type == AttributeType.Integer && !info.Unset) info.IntegerValue = int.Parse(info.StringValue, CultureInfo.InvariantCulture);
             return info;

@@ -1,6 +1,6 @@
 // Stand-in for NX's Teamcenter link: not NX, not Teamcenter. Items (<item id= name= desc= type=>
 // with <rev id= exportdir=><prop name= value=/></rev>) and folders (<folder name=> holding folders
-// and <itemref id=/>) under the session's <tc home= default=>.
+// and <itemref id=/>) under the session's <tc default=>.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,6 @@ namespace NXOpen.PDM
         internal TcObject(XElement el) : base(el) { }
         internal static TcObject Of(XElement el) => Model.Get(el, () => new TcObject(el));
         internal XElement Item => El.Name == "rev" ? El.Parent : El;
-        internal Dictionary<string, XElement> Props => El.Elements("prop").ToDictionary(p => Model.Str(p, "name"));
     }
 
     internal static class Tc

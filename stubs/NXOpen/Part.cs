@@ -25,8 +25,8 @@ namespace NXOpen
 
     public class BasePart : DisplayableObject
     {
-        public enum SaveComponents { False, True }
-        public enum CloseAfterSave { False, True }
+        public enum SaveComponents { True }
+        public enum CloseAfterSave { False }
         internal BasePart(XElement el) : base(el) { }
         public PDM.PdmPart PDMPart => new PDM.PdmPart((Part)this);
         public void Save(SaveComponents saveComponents, CloseAfterSave close) { El.SetAttributeValue("saved", "1"); }
@@ -83,7 +83,7 @@ namespace NXOpen
 
     public class Face : DisplayableObject
     {
-        public enum FaceType { Undefined, Planar, Cylindrical, Conical, Spherical, Toroidal, Parametric, Blending, Offset, Swept, Convergent }
+        public enum FaceType { Planar, Cylindrical }
         internal readonly Component Owner;
         Face(XElement el, Component owner) : base(el) { Owner = owner; }
         internal static Face Of(XElement el, Component owner) => Model.Get(Tuple.Create(el, (object)owner), () => new Face(el, owner));
@@ -135,7 +135,7 @@ namespace NXOpen
 
     public class Layer
     {
-        public enum State { WorkLayer, Selectable, Visible, Hidden }
+        public enum State { Visible, Hidden }
         public struct StateInfo
         {
             public int Layer;
@@ -149,7 +149,7 @@ namespace NXOpen
             public void GetVisibilitiesInView(View view, out StateInfo[] states)
             {
                 var hidden = Model.Nums(view.El, "hidden");
-                states = Enumerable.Range(1, 256).Select(n => new StateInfo(n, hidden.Contains(n) ? State.Hidden : State.Selectable)).ToArray();
+                states = Enumerable.Range(1, 256).Select(n => new StateInfo(n, hidden.Contains(n) ? State.Hidden : State.Visible)).ToArray();
             }
 
             public void SetObjectsVisibilityOnLayer(View view, StateInfo[] states, bool fitAll)

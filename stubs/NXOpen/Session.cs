@@ -10,8 +10,8 @@ namespace NXOpen
 {
     public class Session
     {
-        public enum MarkVisibility { Invisible, Visible }
-        public enum LibraryUnloadOption { Explicitly, Immediately, AtTermination }
+        public enum MarkVisibility { Visible }
+        public enum LibraryUnloadOption { Immediately, AtTermination }
         public struct UndoMarkId { }
 
         internal static Session theSession;
@@ -92,7 +92,7 @@ namespace NXOpen
 
     public class NXMessageBox
     {
-        public enum DialogType { Error, Information, Question, Warning }
+        public enum DialogType { Error, Information }
         public int Show(string title, DialogType type, string message)
         {
             Console.WriteLine("[" + type + "] " + title + ": " + message);

@@ -14,12 +14,7 @@ namespace NXOpen.UF
     {
         public const int UF_solid_type = 70;
         public const int UF_solid_body_subtype = 0;
-        public const int UF_solid_face_subtype = 2;
         public const int UF_component_type = 63;
-        public const int UF_drafting_entity_type = 25;
-        public const int UF_draft_note_subtype = 1;
-        public const int UF_draft_label_subtype = 2;
-        public const int UF_draft_id_symbol_subtype = 4;
     }
 
     public class UFSession
@@ -108,7 +103,7 @@ namespace NXOpen.UF
 
     public class UFModl
     {
-        public enum DensityUnits { UFPModlPoundsPerCubicInch, UFPModlPoundsPerCubicFoot, UFPModlGramsPerCubicCentimeter, UFPModlKilogramsPerCubicMeter }
+        public enum DensityUnits { UFPModlGramsPerCubicCentimeter }
 
         public void AskBoundingBox(Tag body, double[] box)
         {
@@ -125,8 +120,8 @@ namespace NXOpen.UF
             normDir = 1;
         }
 
-        static readonly double[] kgPerM3 = { 27679.9047, 16.0184634, 1000, 1 };
-        public void SetBodyDensity(Tag body, DensityUnits units, double density) => UFSession.Get<Body>(body).Density = density * kgPerM3[(int)units];
+        /// <summary>g/cm^3, kept as kg/m^3.</summary>
+        public void SetBodyDensity(Tag body, DensityUnits units, double density) => UFSession.Get<Body>(body).Density = density * 1000;
     }
 
     /// <summary>3x3 matrices, row-major.</summary>
@@ -195,8 +190,6 @@ namespace NXOpen.UF
     {
         public struct DispProps
         {
-            public int layer;
-            public int color;
             public int blank_status;
         }
 
@@ -205,9 +198,9 @@ namespace NXOpen.UF
             var o = Model.Find(obj);
             type = subtype = 0;
             if (o is Body) { type = UFConstants.UF_solid_type; subtype = UFConstants.UF_solid_body_subtype; }
-            else if (o is Face) { type = UFConstants.UF_solid_type; subtype = UFConstants.UF_solid_face_subtype; }
+            else if (o is Face) { type = UFConstants.UF_solid_type; subtype = 2; }
             else if (o is Component) { type = UFConstants.UF_component_type; subtype = 1; }
-            else if (o is Annotation) { type = UFConstants.UF_drafting_entity_type; subtype = o is Note ? UFConstants.UF_draft_note_subtype : o is Label ? UFConstants.UF_draft_label_subtype : UFConstants.UF_draft_id_symbol_subtype; }
+            else if (o is Annotation) { type = 25; subtype = o is Note ? 1 : o is Label ? 2 : 4; }
         }
 
         public void AskDisplayProperties(Tag obj, out DispProps props) => props = new DispProps { blank_status = ((NXObject)UFSession.Get<NXObject>(obj)).IsBlanked ? 1 : 0 };
@@ -242,7 +235,7 @@ namespace NXOpen.UF
 
     public class UFView
     {
-        public enum CycleObjectsEnum { VisibleObjects, AllObjects }
+        public enum CycleObjectsEnum { AllObjects }
         public void CycleObjects(Tag view, CycleObjectsEnum which, ref Tag obj)
         {
             var sheet = UFSession.Get<View>(view).El;
@@ -252,7 +245,7 @@ namespace NXOpen.UF
 
     public class UFUgmgr
     {
-        public enum ObjectType { PART, PART_REVISION, FOLDER, ITEM, ITEM_REVISION, OTHER }
+        public enum ObjectType { FOLDER, OTHER }
 
         public void AskPartTag(string id, out Tag part)
         {
@@ -292,7 +285,7 @@ namespace NXOpen.UF
         public void AskObjectType(Tag obj, out ObjectType type)
         {
             var n = UFSession.Get<TcObject>(obj).El.Name.LocalName;
-            type = n == "folder" ? ObjectType.FOLDER : n == "item" ? ObjectType.ITEM : n == "rev" ? ObjectType.ITEM_REVISION : ObjectType.OTHER;
+            type = n == "folder" ? ObjectType.FOLDER : ObjectType.OTHER;
         }
 
         public void AskFolderName(Tag folder, out string name) => name = Model.Str(UFSession.Get<TcObject>(folder).El, "name", "");

@@ -1,29 +1,21 @@
 /* Stand-in for NX's native libraries: not NX. Answers the plug-in's [DllImport]s of libugmr,
- * libpart, libsyss, libpdi and libdraw (mapped here by LibPdiZ.dll.config) by calling back into
+ * libpart, libsyss and libpdi (mapped here by LibPdiZ.dll.config) by calling back into
  * the NXOpen stand-in's managed session model, which registers its callbacks at load. */
 #include <stdlib.h>
 
 typedef unsigned int tag_t;
-enum { SET_ATTR, PART_FLAG, POINTER_OF_TAG, ROOT_OBJECT, CREATE_CONTAINER, DELETE_CONTAINER,
-       DEFAULT_CONTAINER, DEFAULT_DETAILS, PDI_TAGS, PROP_STRING, PROP_LOGICAL, SET_PROP, N_CALLBACKS };
+enum { SET_ATTR, SET_MODIFIED, POINTER_OF_TAG, ROOT_OBJECT, CREATE_CONTAINER, DELETE_CONTAINER,
+       DEFAULT_DETAILS, PDI_TAGS, PROP_STRING, PROP_LOGICAL, SET_PROP, N_CALLBACKS };
 static void *cb[N_CALLBACKS];
 
 void nxbridge_register(int index, void *fn) { cb[index] = fn; }
 
 #define CALL(i, ret, args) ((ret (*) args) cb[i])
-typedef int (*part_flag_fn)(tag_t, const char *, int);
 
 void UGMGR__set_read_only_part_attr(tag_t part, const char *name, const char *value)
 { CALL(SET_ATTR, void, (tag_t, const char *, const char *))(part, name, value); }
 
-int PART_set_transient_mod(tag_t part) { return ((part_flag_fn) cb[PART_FLAG])(part, "transient", 1); }
-void PART_clear_transient_mod(tag_t part) { ((part_flag_fn) cb[PART_FLAG])(part, "transient", 0); }
-void PART_set_read_only(tag_t part) { ((part_flag_fn) cb[PART_FLAG])(part, "readonly", 1); }
-void PART_set_modifiable(tag_t part) { ((part_flag_fn) cb[PART_FLAG])(part, "readonly", 0); }
-void PART_set_modified(tag_t part) { ((part_flag_fn) cb[PART_FLAG])(part, "modified", 1); }
-void PART_clear_modified(tag_t part) { ((part_flag_fn) cb[PART_FLAG])(part, "modified", 0); }
-tag_t PART_ask_rm_part_of_part(tag_t part) { return part; }
-void DRAWINGS_set_delay_view_update(int delay) { (void) delay; }
+void PART_set_modified(tag_t part) { CALL(SET_MODIFIED, void, (tag_t))(part); }
 
 void *TAG_ask_pointer_of_tag(tag_t tag) { return CALL(POINTER_OF_TAG, void *, (tag_t))(tag); }
 void *OM_ask_root_object(const void *pointer) { return CALL(ROOT_OBJECT, void *, (const void *))(pointer); }
@@ -33,7 +25,6 @@ int PDI_create_container(const char *name, const char *desc, tag_t *tag)
 { return CALL(CREATE_CONTAINER, int, (const char *, const char *, tag_t *))(name, desc, tag); }
 int PDI_delete_container(tag_t tag) { return CALL(DELETE_CONTAINER, int, (tag_t))(tag); }
 
-tag_t UGMGR_ask_default_container(void) { return CALL(DEFAULT_CONTAINER, tag_t, (void))(); }
 void UGMGR_ask_default_container_details(int *count, tag_t **tags, char ***names)
 { CALL(DEFAULT_DETAILS, void, (int *, tag_t **, char ***))(count, tags, names); }
 
