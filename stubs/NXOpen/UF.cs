@@ -198,7 +198,6 @@ namespace NXOpen.UF
             var o = Model.Find(obj);
             type = subtype = 0;
             if (o is Body) { type = UFConstants.UF_solid_type; subtype = UFConstants.UF_solid_body_subtype; }
-            else if (o is Face) { type = UFConstants.UF_solid_type; subtype = 2; }
             else if (o is Component) { type = UFConstants.UF_component_type; subtype = 1; }
             else if (o is Annotation) { type = 25; subtype = o is Note ? 1 : o is Label ? 2 : 4; }
         }
