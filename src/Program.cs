@@ -621,7 +621,14 @@ public partial class Program
         {
             bool isVec = conRef.GetUsesGeometryAxis();
             bool isPort = conRef.GetUsePortRotate();
-            con.EditConstraintReference(conRef, root2, comp2, isVec, false, isPort);
+            try
+            {
+                con.EditConstraintReference(conRef, root2, comp2, isVec, false, isPort);
+            }
+            catch (Exception ex)
+            {
+                replaceYsErrors++;
+            }
         }
         else
         {
@@ -643,7 +650,9 @@ public partial class Program
                 }
                 catch (Exception ex)
                 {
-                    
+                    // The walk passed the top without meeting comp1: the geometry lies outside it.
+                    replaceYsErrors++;
+                    return;
                 }
             }
             //获取引用件在嵌套内的Prototype
@@ -674,7 +683,7 @@ public partial class Program
             }
             catch (Exception ex)
             {
-
+                replaceYsErrors++;
             }
         }
     }
@@ -717,7 +726,7 @@ public partial class Program
             {
                 char dangqian = 'A';
                 var att = Program.theSession.Parts.Display.GetUserAttribute("DB_PART_REV", NXObject.AttributeType.String, -1);
-                if (att.Type == NXObject.AttributeType.String)
+                if (att.Type == NXObject.AttributeType.String && att.StringValue.Trim() != "")
                     dangqian = att.StringValue.TrimStart().ToUpper()[0];
                 double len = dws.Length;
                 if (len < 211)
@@ -741,7 +750,7 @@ public partial class Program
                     NXOpen.Annotations.IdSymbolBuilder idBuilder = Program.theSession.Parts.Display.Annotations.IdSymbols.CreateIdSymbolBuilder(s);
                     if (idBuilder.Type == NXOpen.Annotations.IdSymbolBuilder.SymbolTypes.DividedSquare)
                     {
-                        char shubsibl = idBuilder.UpperText.TrimStart().ToUpper()[0];
+                        char shubsibl = idBuilder.UpperText.TrimStart().ToUpper().FirstOrDefault();
                         if (shubsibl - 'A' >= 26 || shubsibl < 'A')
                         {
                             idBuilder.Destroy();
@@ -1041,6 +1050,8 @@ public partial class Program
         {
             MessageBox.Show("未找到对接板760A621XA");
         }
+        else if (hDub == null || qDub == null || dj == null)
+            MessageBox.Show("未找到后端板、前端板或对接端板");
         else
         {
             Point3d pt3d = new Point3d();

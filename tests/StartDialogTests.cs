@@ -37,6 +37,14 @@ public class StartDialogTests
     }
 
     [Fact]
+    public void ReplaceYsCountsGeometryOutsideTheSelectedComponentAsNotReplaced()
+    {
+        var r = Run(Constraints("C1/D1;C2/D1"), "START", f => { Click(f, "替换约束"); f.Close(); }, f => Click(f, "确定"));
+        Assert.Equal(new[] { "C1,C1,0,0", "C3,C3,0,0", "C2,C2/D1,0,1", "C1,C1" }, Refs(r));
+        Assert.Contains("2处约束没替换！！！", r.Output);
+    }
+
+    [Fact]
     public void ReplaceYsWantsTwoComponents()
     {
         var r = Run(Constraints("C1"), "START", Press("替换约束"));
@@ -48,13 +56,14 @@ public class StartDialogTests
     public void GetSizePrintsSortedBoxSizesOfTypedParts()
     {
         string bodies = "<body box='0 0 0 100 12.7 20'/><body box='-10 0 0 0 5 5'/><body blanked='1' box='0 0 0 900 900 900'/><body solid='0' box='0 0 0 800 1 1'/>";
-        string xml = Session("720A001", Part("720A001", "垫板", bodies));
+        string xml = Session("720A001", Part("720A001", "垫板", bodies) + Part("720A002", "压板", "<body blanked='1' box='0 0 0 9 9 9'/>"));
         var r = Run(xml, "START", f => { Click(f, "零件尺寸"); f.Close(); }, f =>
         {
-            Find<TextBox>(f).Text = "720A001\r\n999X999/B";
+            Find<TextBox>(f).Text = "720A001\r\n720A002\r\n999X999/B";
             Click(f, "确定");
         });
         Assert.Contains("720A001\t110*20*12.7", r.Output);
+        Assert.Contains("720A002\t\n", r.Output.Replace("\r", ""));
         Assert.Contains("未找到零件：999X999/B", r.Output);
     }
 }
