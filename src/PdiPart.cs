@@ -73,6 +73,8 @@ namespace CopyBom
 					}
 				}
 			}
+			// A part without a visible solid body has no size.
+			if(minsz == null) return "";
 			// From here on, 3-5 hold the extents. Slot 1 is only used as swap space.
 			minsz[3] -= minsz[0];
 			minsz[4] -= minsz[1];
@@ -497,30 +499,59 @@ namespace CopyBom
 		/// </summary>
 		public void loadAttrs()
 		{
-			// One try covers every read, so the first failure silently skips all later attributes.
+			// Each attribute has its own try, so a missing one leaves only its own field unset.
 			try
 			{
-				NXOpen.NXObject.AttributeInformation att = thePart.GetUserAttribute("DB_PART_NAME", NXOpen.NXObject.AttributeType.String, -1);
-				if(att.Type == NXOpen.NXObject.AttributeType.String) partName = att.StringValue;
+				NXOpen.NXObject.AttributeInformation att;
+				try
+				{
+					att = thePart.GetUserAttribute("DB_PART_NAME", NXOpen.NXObject.AttributeType.String, -1);
+					if(att.Type == NXOpen.NXObject.AttributeType.String) partName = att.StringValue;
+				}
+				catch { }
 
-				att = thePart.GetUserAttribute("DB_PART_NO", NXOpen.NXObject.AttributeType.String, -1);
-				if(att.Type == NXOpen.NXObject.AttributeType.String) partNo = att.StringValue.ToUpper();
+				try
+				{
+					att = thePart.GetUserAttribute("DB_PART_NO", NXOpen.NXObject.AttributeType.String, -1);
+					if(att.Type == NXOpen.NXObject.AttributeType.String) partNo = att.StringValue.ToUpper();
+				}
+				catch { }
 
-				att = thePart.GetUserAttribute("HT7_GRA", NXOpen.NXObject.AttributeType.String, -1);
-				if(att.Type == NXOpen.NXObject.AttributeType.String) graphNo = att.StringValue;
+				try
+				{
+					att = thePart.GetUserAttribute("HT7_GRA", NXOpen.NXObject.AttributeType.String, -1);
+					if(att.Type == NXOpen.NXObject.AttributeType.String) graphNo = att.StringValue;
+				}
+				catch { }
 
-				att = thePart.GetUserAttribute("ht7_material", NXOpen.NXObject.AttributeType.String, -1);
-				if(att.Type == NXOpen.NXObject.AttributeType.String) material = att.StringValue;
+				try
+				{
+					att = thePart.GetUserAttribute("ht7_material", NXOpen.NXObject.AttributeType.String, -1);
+					if(att.Type == NXOpen.NXObject.AttributeType.String) material = att.StringValue;
+				}
+				catch { }
 
-				att = thePart.GetUserAttribute("DB_PART_DESC", NXOpen.NXObject.AttributeType.String, -1);
-				if(att.Type == NXOpen.NXObject.AttributeType.String) Desc = att.StringValue;
+				try
+				{
+					att = thePart.GetUserAttribute("DB_PART_DESC", NXOpen.NXObject.AttributeType.String, -1);
+					if(att.Type == NXOpen.NXObject.AttributeType.String) Desc = att.StringValue;
+				}
+				catch { }
 
-				att = thePart.GetUserAttribute("HT7_WEI", NXOpen.NXObject.AttributeType.String, -1);
-				if(att.Type == NXOpen.NXObject.AttributeType.String) weight = att.StringValue;
+				try
+				{
+					att = thePart.GetUserAttribute("HT7_WEI", NXOpen.NXObject.AttributeType.String, -1);
+					if(att.Type == NXOpen.NXObject.AttributeType.String) weight = att.StringValue;
+				}
+				catch { }
 
-				att = thePart.GetUserAttribute("DB_PART_TYPE", NXOpen.NXObject.AttributeType.String, -1);
-				if(att.Type == NXOpen.NXObject.AttributeType.String)
-					if(att.StringValue == "Item") isItem = true;
+				try
+				{
+					att = thePart.GetUserAttribute("DB_PART_TYPE", NXOpen.NXObject.AttributeType.String, -1);
+					if(att.Type == NXOpen.NXObject.AttributeType.String)
+						if(att.StringValue == "Item") isItem = true;
+				}
+				catch { }
 
 				// Data-store properties are read only once per instance, and loadAttrs keeps their
 				// values on later calls.
@@ -541,7 +572,7 @@ namespace CopyBom
 
 					isModifiable = getPropBool("is_modifiable");
 
-					if(material.StartsWith("ht_material"))
+					if(material != null && material.StartsWith("ht_material"))
 					{
 						material = ht_material[Convert.ToInt16(material.Substring(11)) - 1];
 						// An indexed material was decoded here. The flag makes setMaterial write
@@ -562,10 +593,10 @@ namespace CopyBom
 		{
 			// For "JS" part numbers, the last number modulo 1000 is used. For example, "JS2024123"
 			// gives 123.
-			if(partNo.StartsWith("JS"))
+			if(partNo != null && partNo.StartsWith("JS"))
 				return getLastInt(partNo) % 1000;
 			else
-				return getLastInt(graphNo);
+				return getLastInt(graphNo ?? "");
 		}
 
 		/// <summary>
@@ -673,7 +704,7 @@ namespace CopyBom
 			}
 
 			this.volume = volume;
-			this.density = weight / volume;
+			this.density = volume == 0 ? 0 : weight / volume;
 
 			return weight;
 		}

@@ -25,7 +25,7 @@ public class HistTests
 
 public class CopyDetailsTests
 {
-    static string Details(string extra) => $"<attr title='HT7_GRA' value='{extra}'/><attr title='ht7_material' value='Q235A'/><attr title='HT7_WEI' value='1.5'/>";
+    static string Details(string extra) => (extra == "" ? "" : $"<attr title='HT7_GRA' value='{extra}'/>") + "<attr title='ht7_material' value='Q235A'/><attr title='HT7_WEI' value='1.5'/>";
 
     [Fact]
     public void CopiesPartsListOrderedByDrawingIndex()
@@ -34,10 +34,11 @@ public class CopyDetailsTests
             Part("870A001", "机身", Comp("C1", "720A001") + Comp("C2", "720A002") + Comp("C3", "720A001") + Comp("C4", "720A003", "suppressed='1'") +
                 "<component name='C5' part='@DB/720A004/A'><attr title='Z_INDEX' type='integer' value='1'/></component>") +
             Part("720A001", "垫板", "", Details("ZS-03")) + Part("720A002", "压板", "", Details("ZS-02")) +
-            Part("720A003", "隐藏板", "", Details("ZS-04")) + Part("720A004", "盖板", "", Details("ZS-09")));
+            Part("720A003", "隐藏板", "", Details("ZS-04")) + Part("720A004", "盖板", "", Details("")));
         var r = Run(xml, "COPYDETAILS");
-        Assert.Equal("ZS-09\t盖板\t1\tQ235A\t1.5\t720A004\r\nZS-02\t压板\t1\tQ235A\t1.5\t720A002\r\nZS-03\t垫板\t2\tQ235A\t1.5\t720A001\r\n", r.Clipboard);
+        Assert.Equal("\t盖板\t1\tQ235A\t1.5\t720A004\r\nZS-02\t压板\t1\tQ235A\t1.5\t720A002\r\nZS-03\t垫板\t2\tQ235A\t1.5\t720A001\r\n", r.Clipboard);
         Assert.Contains("C4被隐藏或抑制,不会被计算在内!", r.Output);
+        Assert.DoesNotContain("获取属性错误", r.Output);
         Assert.Contains("明细已复制到剪贴板！", r.Output);
     }
 
