@@ -72,7 +72,7 @@ namespace CopyBom
 		public void addPart(PdiPart p)
 		{
 			//检查是否已经存在
-			if (propList.FindItemWithText(p.partNo) != null) return;
+			if (propList.Items.Count > 0 && propList.FindItemWithText(p.partNo, false, 0, false) != null) return;
 
 			// Sub-item columns are 0 code, 1 name, 2 drawing number, 3 weight, 4 density, 5
 			// material, 6 surface, 7 item type, 8 procurement code. The handlers address them by
@@ -170,14 +170,14 @@ namespace CopyBom
 
 			string partNo = item.SubItems[0].Text;
 			// When a code ends in 'X' plus a capital letter, that letter is appended to the
-			// drawing number unless the typed text already ends with it. For example, code "…XB"
-			// and input "ZS-03" give "ZS-03B".
+			// drawing number unless the typed text is empty or already ends with it. For example,
+			// code "…XB" and input "ZS-03" give "ZS-03B".
 			if (partNo[partNo.Length - 2] == 'X')
 			{
 				char last = partNo[partNo.Length - 1];
 				if ('A' <= last && last <= 'Z')
 				{
-					if (s[s.Length - 1] != last)
+					if (s != "" && s[s.Length - 1] != last)
 					{
 						item.SubItems[2].Text += last;
 					}
@@ -209,7 +209,13 @@ namespace CopyBom
 		private void btn_ok_Click(object sender, System.EventArgs e)
 		{
 			//在这里执行表更
-			backgroundWorker.RunWorkerAsync();
+			// The rows are taken and the progress bar is shown here, on the UI thread. The worker
+			// only reads the rows' texts and reports each written row back.
+			ListViewItem[] rows = new ListViewItem[propList.Items.Count];
+			propList.Items.CopyTo(rows, 0);
+			progressBar.Visible = true;
+			progressBar.Value = 0;
+			backgroundWorker.RunWorkerAsync(rows);
 			btn_ok.Enabled = false;
 		}
 
@@ -288,8 +294,8 @@ namespace CopyBom
 				item.SubItems[3].Text = weight.ToString("#0.##");
 
 			item.SubItems[4].Text = pp.DENSITY.ToString("#0.#");
-			//标记已修改对象
-			if (item.SubItems[3].Text != oldValue) item.ImageIndex = 2;
+			//标记已修改对象，只读对象不改
+			if (item.SubItems[3].Text != oldValue && item.ImageIndex != 1) item.ImageIndex = 2;
 		}
 
 		//称重按钮
@@ -384,7 +390,11 @@ namespace CopyBom
 			{
 				if (item.ImageIndex == 1) continue;
 
-				item.SubItems[5].Text = materialBox.Text;
+				if (item.SubItems[5].Text != materialBox.Text)
+				{
+					item.SubItems[5].Text = materialBox.Text;
+					item.ImageIndex = 2;
+				}
 			}
 		}
 
@@ -504,12 +514,11 @@ namespace CopyBom
 		//进度条应用属性
 		private void backgroundWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
-			progressBar.Visible = true;
-			progressBar.Value = 0;
 			System.ComponentModel.BackgroundWorker worker = (System.ComponentModel.BackgroundWorker)sender;
+			ListViewItem[] rows = (ListViewItem[])e.Argument;
 			// The step is based on the total row count, but only changed rows add to the progress.
-			double step = 100.0 / propList.Items.Count, count = 0;
-			foreach (ListViewItem item in propList.Items)
+			double step = 100.0 / rows.Length, count = 0;
+			foreach (ListViewItem item in rows)
 			{
 				// Rows that are read-only or unchanged are not written.
 				if (item.ImageIndex != 2) continue;	//跳过未修改对象
@@ -534,17 +543,7 @@ namespace CopyBom
 				count += step;
 
 				//报告进度
-				worker.ReportProgress((int)count);
-			}
-
-			// This second pass returns the written rows to the unchanged state after the write
-			// loop.
-			foreach (ListViewItem item in propList.Items)
-			{
-				if (item.ImageIndex != 2) continue;	//跳过未修改对象
-				PdiPart p = (PdiPart)item.Tag;
-				//更改属性项状态为未修改
-				item.ImageIndex = 0;
+				worker.ReportProgress((int)count, item);
 			}
 		}
 
@@ -552,6 +551,11 @@ namespace CopyBom
 		private void backgroundWorker_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
 		{
 			progressBar.Value = e.ProgressPercentage;
+			// Only a row that was written returns to unchanged, so rows left by a cancel stay
+			// marked.
+			ListViewItem item = (ListViewItem)e.UserState;
+			//更改属性项状态为未修改
+			item.ImageIndex = 0;
 		}
 
 		//进度条结束处理
@@ -560,6 +564,8 @@ namespace CopyBom
 			btn_ok.Enabled = true;
 			progressBar.Visible = false;
 			progressBar.Value = 0;
+			if (e.Error != null)
+				MessageBox.Show("属性应用失败！\n" + e.Error.Message, "提示");
 		}
 
 		//关闭对话框

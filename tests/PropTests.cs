@@ -42,7 +42,9 @@ public class PropTests
     {
         string[] before = null, after = null;
         int[] icons = null;
+        int typedMaterialIcon = -1;
         Color[] colors = null;
+        Control.CheckForIllegalCrossThreadCalls = true;
         var r = Run(Props("720A001:A-07:2000000:1", "720A002:A-07:2000000:0"), "PROP", f =>
         {
             before = Cells(Row(f, "720A001"));
@@ -55,12 +57,16 @@ public class PropTests
             after = Cells(Row(f, "720A001"));
             Click(f, "应用");
             while (!Find<Button>(f, b => b.Text == "应用").Enabled) Pump(50);
+            Find<ComboBox>(f, c => c.Name == "materialBox").Text = "X99";
+            Call(f, "materialBox_Leave", f, EventArgs.Empty);
+            typedMaterialIcon = Row(f, "720A001").ImageIndex;
             Click(f, "保存密度");
             f.Close();
         }, Answer(DialogResult.No));
         Assert.Equal(new[] { "720A001", "零件720A001", "A-07", "1", "", "15CrMoV5-9", "镀铬", "普通", "自制" }, before);
         // A decoded material index marks the row changed, so it is written again.
         Assert.Equal(new[] { 2, 1 }, icons);
+        Assert.Equal(2, typedMaterialIcon);
         Assert.Equal(new[] { Color.Red, Color.Red }, colors);
         Assert.Equal(new[] { "720A001", "新垫板", "ZS-07", "15.7", "7850", "15CrMoV5-9", "镀铬", "普通", "自制" }, after);
         Assert.Equal("ZS-07", (string)Prop(r, "720A001", "ht7_graphno").Attribute("value"));
@@ -77,9 +83,12 @@ public class PropTests
     public void GraphNumbersTakeIndexAndLetterAndReplaceMarksDuplicates()
     {
         string[] graphs = null;
+        string cleared = null;
         Color[] colors = null;
         Run(Props("720A001XB:A-03:1:1", "720A002:A-05:1:1", "720A003:ZS-09:1:0"), "PROP", f =>
         {
+            Call(f, "setItemGraphno", "", Row(f, "720A001XB"));
+            cleared = Row(f, "720A001XB").SubItems[2].Text;
             Call(f, "setItemGraphno", "ZS-？？", Row(f, "720A001XB"));
             Call(f, "setItemGraphno", "ZS-01", Row(f, "720A003"));
             Select(f, "720A001XB", "720A002", "720A003");
@@ -97,6 +106,7 @@ public class PropTests
             boxes[2].Text = "P";
             Click(f, "替换");
         }, Answer(DialogResult.OK));
+        Assert.Equal("", cleared);
         Assert.Equal(new[] { "PJS-03B", "PJS-03B", "ZS-09" }, graphs);
         Assert.Equal(new[] { Color.Red, Color.Red, Color.Black }, colors);
     }
@@ -105,7 +115,8 @@ public class PropTests
     public void WeighingAndDensityFormatWeightsByTheirSize()
     {
         string[] weighed = null, weights = null;
-        Run(Props("720A001:A-01:20000000:1", "720A002:A-02:2000000:1", "720A003:A-03:10000:1"), "PROP", f =>
+        int readOnlyIcon = -1;
+        Run(Props("720A001:A-01:20000000:1", "720A002:A-02:2000000:1", "720A003:A-03:10000:0"), "PROP", f =>
         {
             Select(f, "720A002");
             Click(f, "称重");
@@ -113,11 +124,13 @@ public class PropTests
             Select(f, "720A001", "720A002", "720A003");
             Enter(f, "densityBox", "7850\t 钢件");
             weights = List(f).Items.Cast<ListViewItem>().Select(i => i.SubItems[3].Text).ToArray();
+            readOnlyIcon = Row(f, "720A003").ImageIndex;
             Click(f, "删除重量");
             f.Close();
         }, Answer(DialogResult.OK));
         Assert.Equal(new[] { "14", "7000" }, weighed);
         Assert.Equal(new[] { "157", "15.7", "0.08" }, weights);
+        Assert.Equal(1, readOnlyIcon);
     }
 
     [Fact]
@@ -125,7 +138,7 @@ public class PropTests
     {
         string[] rows = null;
         string copied = null;
-        var r = Run(Props("720A001:A-01:1:1", "720A002:A-02:1:0", "720A003:A-03:1:1"), "PROP", f =>
+        var r = Run(Props("720A001:720A009-01:1:1", "720A002:A-02:1:0", "720A003:A-03:1:1"), "PROP", f =>
         {
             Click(f, "+");
             Click(f, "去只读");
@@ -142,7 +155,7 @@ public class PropTests
             Click(f, "确定");
         });
         Assert.Equal(new[] { "720A001", "720A009" }, rows);
-        Assert.Equal("720A001\t零件720A001\tA-01\r\n720A009\t新板\tB-01", copied);
+        Assert.Equal("720A001\t零件720A001\t720A009-01\r\n720A009\t新板\tB-01", copied);
         Assert.Contains("未找到零件：999X999", r.Output);
     }
 }
