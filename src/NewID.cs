@@ -152,12 +152,13 @@ namespace CopyBom
             }
             PdmSearch pdmSearch = Session.GetSession().PdmSearchManager.NewPdmSearch();
             SearchResult searchResult = pdmSearch.Simple(oldID + "*");
+            string[] results = searchResult.GetResultItemIds();
+            searchResult.Dispose();
             // -2 means no match of the base length or with an X suffix; -1 means only the plain
             // base id exists, so the next step picks 'A'.
             int ilast = -2;
-            if (searchResult.GetResultItemIds().Length == 0)
+            if (results.Length == 0)
                 return oldID;
-            string[] results = searchResult.GetResultItemIds();
             foreach (string item in results)
             {
                 if (item.Length == oldID.Length)

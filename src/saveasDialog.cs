@@ -393,7 +393,7 @@ namespace CopyBom
         {
             foreach (ListViewItem item in this.partList.SelectedItems)
             {
-                item.SubItems[4] = item.SubItems[2];
+                item.SubItems[4].Text = item.SubItems[2].Text;
             }
         }
 
@@ -439,7 +439,7 @@ namespace CopyBom
         /// <summary>
         /// Saves one part as a copy, with revision "A" and the given number and name. It returns
         /// false without saving when the selection brings in non-master parts, or when validation
-        /// or commit reports failures.
+        /// or commit reports failures or commit throws.
         /// </summary>
         private bool savePart(Part part, string partNo, string partName, string partDesc)
         {
@@ -458,7 +458,10 @@ namespace CopyBom
             // A non-empty result means the part cannot be saved this way, so the builder is not
             // used any further.
             if (nonMasterParts.Length != 0)
+            {
+                builder.Destroy();
                 return false;
+            }
 
             LogicalObject[] logObjs;
             builder.CreateLogicalObjects(out logObjs);
@@ -481,6 +484,7 @@ namespace CopyBom
                     msg += errors.GetErrorInfo(j).Description + "\r\n";
                 }
                 MessageBox.Show(msg, "错误");
+                builder.Destroy();
                 return false;
             }
             try
@@ -495,10 +499,16 @@ namespace CopyBom
                         msg += errors.GetErrorInfo(j).Description + "\r\n";
                     }
                     MessageBox.Show(msg, "错误");
+                    builder.Destroy();
                     return false;
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "错误");
+                builder.Destroy();
+                return false;
+            }
             builder.Destroy();
             return true;
         }

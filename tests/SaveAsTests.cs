@@ -118,16 +118,21 @@ public class SaveAsTests
     [Fact]
     public void TypedNumberAndNameStayAndAreSaved()
     {
+        string[] oldNames = null;
         var r = Run(Assembly(), "SAVEAS", f =>
         {
             var rows = List(f).Items;
             Type(f, rows[0], 3, "720A100");
+            rows[0].Selected = true;
+            Click(f, "还原名称");
             Type(f, rows[0], 4, "新垫板");
+            oldNames = Column(f, 2);
             rows[1].SubItems[3].Text = "720A101";
             Click(f, "另存");
             if (f.Visible) f.Close();
         });
         Assert.Empty(r.Messages);
+        Assert.Equal(new[] { "垫板", "压板" }, oldNames);
         Assert.Equal("新垫板", (string)Item(r, "720A100").Attribute("name"));
     }
 
