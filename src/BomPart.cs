@@ -38,13 +38,7 @@ namespace CopyBom
 
 		private string getAttr(string title)
 		{
-			try
-			{
-				NXOpen.NXObject.AttributeInformation att = thePart.GetUserAttribute(title, NXOpen.NXObject.AttributeType.String, -1);
-				if(att.Type == NXOpen.NXObject.AttributeType.String && att.StringValue != null) return att.StringValue;
-			}
-			catch { }
-			return "";
+			return PdiPart.getAttr(thePart, title) ?? "";
 		}
 	}
 }

@@ -499,59 +499,16 @@ namespace CopyBom
 		/// </summary>
 		public void loadAttrs()
 		{
-			// Each attribute has its own try, so a missing one leaves only its own field unset.
+			// Each attribute is read on its own, so a missing one leaves only its own field unset.
 			try
 			{
-				NXOpen.NXObject.AttributeInformation att;
-				try
-				{
-					att = thePart.GetUserAttribute("DB_PART_NAME", NXOpen.NXObject.AttributeType.String, -1);
-					if(att.Type == NXOpen.NXObject.AttributeType.String) partName = att.StringValue;
-				}
-				catch { }
-
-				try
-				{
-					att = thePart.GetUserAttribute("DB_PART_NO", NXOpen.NXObject.AttributeType.String, -1);
-					if(att.Type == NXOpen.NXObject.AttributeType.String) partNo = att.StringValue.ToUpper();
-				}
-				catch { }
-
-				try
-				{
-					att = thePart.GetUserAttribute("HT7_GRA", NXOpen.NXObject.AttributeType.String, -1);
-					if(att.Type == NXOpen.NXObject.AttributeType.String) graphNo = att.StringValue;
-				}
-				catch { }
-
-				try
-				{
-					att = thePart.GetUserAttribute("ht7_material", NXOpen.NXObject.AttributeType.String, -1);
-					if(att.Type == NXOpen.NXObject.AttributeType.String) material = att.StringValue;
-				}
-				catch { }
-
-				try
-				{
-					att = thePart.GetUserAttribute("DB_PART_DESC", NXOpen.NXObject.AttributeType.String, -1);
-					if(att.Type == NXOpen.NXObject.AttributeType.String) Desc = att.StringValue;
-				}
-				catch { }
-
-				try
-				{
-					att = thePart.GetUserAttribute("HT7_WEI", NXOpen.NXObject.AttributeType.String, -1);
-					if(att.Type == NXOpen.NXObject.AttributeType.String) weight = att.StringValue;
-				}
-				catch { }
-
-				try
-				{
-					att = thePart.GetUserAttribute("DB_PART_TYPE", NXOpen.NXObject.AttributeType.String, -1);
-					if(att.Type == NXOpen.NXObject.AttributeType.String)
-						if(att.StringValue == "Item") isItem = true;
-				}
-				catch { }
+				partName = getAttr(thePart, "DB_PART_NAME");
+				partNo = getAttr(thePart, "DB_PART_NO")?.ToUpper();
+				graphNo = getAttr(thePart, "HT7_GRA");
+				material = getAttr(thePart, "ht7_material");
+				Desc = getAttr(thePart, "DB_PART_DESC");
+				weight = getAttr(thePart, "HT7_WEI");
+				if(getAttr(thePart, "DB_PART_TYPE") == "Item") isItem = true;
 
 				// Data-store properties are read only once per instance, and loadAttrs keeps their
 				// values on later calls.
@@ -587,6 +544,20 @@ namespace CopyBom
 			catch { }
 
 			this.graphnoIndex = getGraphnoIndex(this.partNo, this.graphNo);
+		}
+
+		/// <summary>
+		/// 获取字符串属性，零件没有该属性时返回 null
+		/// </summary>
+		internal static string getAttr(NXOpen.Part part, string title)
+		{
+			try
+			{
+				NXOpen.NXObject.AttributeInformation att = part.GetUserAttribute(title, NXOpen.NXObject.AttributeType.String, -1);
+				if(att.Type == NXOpen.NXObject.AttributeType.String) return att.StringValue;
+			}
+			catch { }
+			return null;
 		}
 
 		internal static int getGraphnoIndex(string partNo, string graphNo)
