@@ -385,17 +385,8 @@ namespace CopyBom
 
 		private void materialBox_Leave(object sender, System.EventArgs e)
 		{
-			if (selecting) return;
-			foreach (ListViewItem item in propList.SelectedItems)
-			{
-				if (item.ImageIndex == 1) continue;
-
-				if (item.SubItems[5].Text != materialBox.Text)
-				{
-					item.SubItems[5].Text = materialBox.Text;
-					item.ImageIndex = 2;
-				}
-			}
+			// Leaving the box applies its text as typing does, changed rows marked.
+			materialBox_TextUpdate(sender, e);
 		}
 
 		private void PropsDialog_Load(object sender, EventArgs e)
