@@ -581,9 +581,9 @@ public partial class Program
         //弹出框让用户选择替换方向
         int type = new YsReplace().selectReplaceType(comp2.DisplayName,comp3.DisplayName);
         //替换
-        Session.UndoMarkId tuoanclose = theSession.SetUndoMark(Session.MarkVisibility.Visible, "替换约束");
+        Session.UndoMarkId undoMark = theSession.SetUndoMark(Session.MarkVisibility.Visible, "替换约束");
         Update thisUpdate = theSession.UpdateManager;
-        bool boolnn = thisUpdate.GetUpdateLock();
+        bool wasLocked = thisUpdate.GetUpdateLock();
         thisUpdate.SetUpdateLock(true);
         replaceYsErrors = 0;
         //取当前工作部件，读取部件的约束处理器，循每个约束，取约束的引用，判断引用的组件是否是计划替换的组件，并替换成另一个组件
@@ -608,7 +608,7 @@ public partial class Program
         Bom2.BomMessage.printMessage(string.Format("共替换约束{0}次",count1));
         if (this.replaceYsErrors != 0)
             Bom2.BomMessage.messageBox(replaceYsErrors.ToString() + "处约束没替换！！！");
-        thisUpdate.SetUpdateLock(boolnn);
+        thisUpdate.SetUpdateLock(wasLocked);
     }
     private void replaceRef(NXOpen.Positioning.Constraint con, NXOpen.Positioning.ConstraintReference conRef, NXOpen.Assemblies.Component comp1, NXOpen.Assemblies.Component root2 ,NXOpen.Assemblies.Component comp2)
     {
@@ -711,14 +711,14 @@ public partial class Program
         DrawingSheet dws = Program.theSession.Parts.Display.DrawingSheets.CurrentDrawingSheet;
         Session.UndoMarkId undoMark = Program.theSession.SetUndoMark(Session.MarkVisibility.Visible, "删除版本标记");
         Update thisUpdate = Program.theSession.UpdateManager;
-        bool boolData = thisUpdate.GetUpdateLock();
+        bool wasLocked = thisUpdate.GetUpdateLock();
         thisUpdate.SetUpdateLock(true);
         double qidian = 0, shuipingqidian = 0;
         int maxhang = 0;
         if (dws == null)
         {
             Bom2.BomMessage.messageBox("请切换到图纸");
-            thisUpdate.SetUpdateLock(boolData);
+            thisUpdate.SetUpdateLock(wasLocked);
         }
         else
         {
@@ -750,14 +750,14 @@ public partial class Program
                     NXOpen.Annotations.IdSymbolBuilder idBuilder = Program.theSession.Parts.Display.Annotations.IdSymbols.CreateIdSymbolBuilder(s);
                     if (idBuilder.Type == NXOpen.Annotations.IdSymbolBuilder.SymbolTypes.DividedSquare)
                     {
-                        char shubsibl = idBuilder.UpperText.TrimStart().ToUpper().FirstOrDefault();
-                        if (shubsibl - 'A' >= 26 || shubsibl < 'A')
+                        char symbolLetter = idBuilder.UpperText.TrimStart().ToUpper().FirstOrDefault();
+                        if (symbolLetter - 'A' >= 26 || symbolLetter < 'A')
                         {
                             idBuilder.Destroy();
                             continue;
                         }
-                        counts[shubsibl - 'A']++;
-                        if (shubsibl > dangqian || shubsibl < dangqian - 2 || shubsibl == 'A')
+                        counts[symbolLetter - 'A']++;
+                        if (symbolLetter > dangqian || symbolLetter < dangqian - 2 || symbolLetter == 'A')
                         {
                             todel.Add(s.Tag);
                             if (Math.Abs(qidian + 5 - idBuilder.Origin.OriginPoint.X) < 5 && Math.Abs(shuipingqidian - 10.5 - idBuilder.Origin.OriginPoint.Y) < 10.5)
@@ -781,19 +781,17 @@ public partial class Program
                 foreach (Tag t in todel)
 
                 {
-                    Tag to = (Tag)t;
-                    ufSession.Obj.DeleteObject(to);
+                    ufSession.Obj.DeleteObject(t);
                 }
                 todel.Clear();
 
                 foreach (Tag t in keepTags)
 
                 {
-                    Tag to = (Tag)t;
                     double[] o = new double[3];
-                    ufSession.Drf.AskOrigin(to, o);
+                    ufSession.Drf.AskOrigin(t, o);
                     o[1] -= 7 * maxhang;
-                    ufSession.Drf.SetOrigin(to,o);
+                    ufSession.Drf.SetOrigin(t,o);
                 }
 
 
@@ -857,8 +855,7 @@ public partial class Program
                 }
                 foreach (Tag t in todel)
                 {
-                    Tag to = (Tag)t;
-                    theUfSession.Obj.DeleteObject(to);
+                    theUfSession.Obj.DeleteObject(t);
 
                 }
                 todel.Clear();
@@ -869,7 +866,7 @@ public partial class Program
             }
             catch { }
 
-            thisUpdate.SetUpdateLock(boolData);
+            thisUpdate.SetUpdateLock(wasLocked);
             thisUpdate.DoUpdate(undoMark);
         }
 
@@ -950,7 +947,7 @@ public partial class Program
         {
         }
     }
-    private void ClearAttrs()
+    private void setHt7PartType()
     {
         Part wpart = Program.theSession.Parts.Work;
 
@@ -974,7 +971,7 @@ public partial class Program
                 break;
             int type, subtype;
             theUfSession.Obj.AskTypeAndSubtype(sg, out type, out subtype);
-            if (type == 70 && subtype == 0) //Entity Solid Body
+            if (type == UFConstants.UF_solid_type && subtype == UFConstants.UF_solid_body_subtype)
             {
                 bound = new double[6];
                 UFSession.GetUFSession().Modl.AskBoundingBox(sg, bound);
@@ -1000,9 +997,8 @@ public partial class Program
         Component dj01 = null;
         Component dpdzj = null;
         bool hasYx = false;
-        foreach (var v in js.GetChildren())
+        foreach (var p in js.GetChildren())
         {
-            var p = v;
             var name = p.GetUserAttributeAsString("DB_PART_NAME", NXObject.AttributeType.String, -1);
             if (name.Contains("后端板") || name.Contains("右端板"))
                 hDub = p;
@@ -1094,7 +1090,7 @@ public partial class Program
             Bom2.BomMessage.printMessage("DJL:" + DJL);
         }
     }
-    private void Test2()
+    private void printJsSizes()
     {
         Component rootcmp = theSession.Parts.Work.ComponentAssembly.RootComponent;
         var str = rootcmp.GetUserAttributeAsString("DB_PART_NO", NXObject.AttributeType.String, -1);
@@ -1221,9 +1217,9 @@ public partial class Program
                 else if (args[0].ToUpper().Equals("COPYBOM"))
                     theProgram.CopyBom();
                 else if (args[0].ToUpper().Equals("ATTR"))
-                    theProgram.ClearAttrs();
+                    theProgram.setHt7PartType();
                 else if (args[0].ToUpper().Equals("TAG"))
-                    theProgram.Test2();
+                    theProgram.printJsSizes();
                 else if (args[0].ToUpper().Equals("LAN"))
                     lan();
                 else if (args[0].ToUpper().Equals("ADMIN"))
