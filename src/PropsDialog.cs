@@ -161,9 +161,7 @@ namespace CopyBom
 			// example, index 3 turns "ZS-??" into "ZS-03".
 			if (s.Contains("??") || s.Contains("？？"))
 			{
-				int sameLevelIndex = 0;
-				PdiPart p = ((PdiPart)item.Tag);
-				sameLevelIndex = p.graphnoIndex;
+				int sameLevelIndex = ((PdiPart)item.Tag).graphnoIndex;
 				item.SubItems[2].Text = s.Replace("??", sameLevelIndex.ToString("00")).Replace("？？", sameLevelIndex.ToString("00"));
 			}
 			else item.SubItems[2].Text = s;
@@ -493,9 +491,9 @@ namespace CopyBom
         private void btn_add_Click(object sender, EventArgs e)
         {
 			addItemDia.ShowDialog();
-			List<PdiPart> tontes = addItemDia.getParts();
-			if (tontes == null) return;
-			foreach (PdiPart pp in tontes)
+			List<PdiPart> parts = addItemDia.getParts();
+			if (parts == null) return;
+			foreach (PdiPart pp in parts)
 			{
 				addPart(pp);
 				sortByNo();

@@ -104,27 +104,27 @@ namespace CopyBom
                     rootNode.Collapse();
 
                 TreeNode parentNode = rootNode;
-                Boolean flag = true;
+                Boolean notFound = true;
                 // Starts at index 1 because entry 0 matches the root node itself.
                 for (int i = 1; i < selectPath.Count; i++)
                 {
-                    Tag ttag = (Tag)selectPath[i];
+                    Tag ttag = selectPath[i];
 
                     // Expanding fires AfterExpand, which fills the children, so the search below
                     // can find the next tag.
                     parentNode.Expand();
-                    flag = true;
+                    notFound = true;
                     foreach (TreeNode tn in parentNode.Nodes)
                     {
                         if ((Tag)tn.Tag == ttag)
                         {
                             parentNode = tn;
-                            flag = false;
+                            notFound = false;
                             break;
                         }
                     }
                     // Stops at the deepest folder that still matches; that node gets selected.
-                    if (flag)
+                    if (notFound)
                     {
                         break;
                     }

@@ -28,13 +28,13 @@ namespace CopyBom
 
         private bool reFind = false;
 
-        private string JDidEnd = null;
+        private string JSidEnd = null;
 
         private bool isSubJsid = false;
 
         private static TcFoldersDialog tcDialog = new TcFoldersDialog();
 
-        [DllImport("libugmr.dll", EntryPoint = "?UGMGR__set_read_only_part_attr@@YAXIPEBD0@Z", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.None, ExactSpelling = false)]
+        [DllImport("libugmr.dll", EntryPoint = "?UGMGR__set_read_only_part_attr@@YAXIPEBD0@Z", CallingConvention = CallingConvention.StdCall)]
         private static extern NXOpen.Tag UGMGR__set_read_only_part_attr(NXOpen.Tag tag, string attrName, string value);
 
         public saveasDialog()
@@ -243,11 +243,11 @@ namespace CopyBom
                 // positions back instead.
                 if (char.IsLetter(jsid[jsid.Length - 2]) && jsid[jsid.Length - 2] != 'X')
                 {
-                    JDidEnd = jsid.Substring(jsid.Length - 2);
+                    JSidEnd = jsid.Substring(jsid.Length - 2);
                 }
                 else if (char.IsLetter(jsid[jsid.Length - 4]) && jsid[jsid.Length - 2] == 'X')
                 {
-                    JDidEnd = jsid.Substring(jsid.Length - 4, 2);
+                    JSidEnd = jsid.Substring(jsid.Length - 4, 2);
                 }
                 // The body-number button stays hidden until a jsid has been supplied.
                 jsId_btn.Visible = true;
@@ -354,9 +354,7 @@ namespace CopyBom
         {
             foreach (ListViewItem item in this.partList.SelectedItems)
             {
-                String newID = item.SubItems[1].Text;
-                newID = NewID.getNewXaID(newID);
-                setItemId(newID, item);
+                setItemId(NewID.getNewXaID(item.SubItems[1].Text), item);
             }
         }
 
