@@ -474,11 +474,11 @@ public partial class Program
                 NXOpen.TaggedObject to = theUI.SelectionManager.GetSelectedTaggedObject(i);
                 if (to is NXOpen.Assemblies.Component)
                 {
-                    if (li.ContainsKey(((NXOpen.Part)((NXOpen.Assemblies.Component)to).Prototype).Tag))
+                    if (li.ContainsKey(((NXOpen.Assemblies.Component)to).Prototype.Tag))
                     {
                         continue;
                     }
-                    li.Add(((NXOpen.Part)((NXOpen.Assemblies.Component)to).Prototype).Tag, new BomPart((NXOpen.Assemblies.Component)to));
+                    li.Add(((NXOpen.Assemblies.Component)to).Prototype.Tag, new BomPart((NXOpen.Assemblies.Component)to));
                     if (jsID == null && i == 0)//右键选中的零件，寻找上层父结构上层
                     {
                         NXOpen.Assemblies.Component com2 = ((NXOpen.Assemblies.Component)to).Parent;
